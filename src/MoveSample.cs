@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MoveSample : MonoBehaviour
+{
+	// Use this for initialization
+	void Start()
+	{
+		// Moves 2 units along x and back endlessly, easing expo in and out, after 0.1 s.
+		iTween.MoveBy(gameObject, iTween.Hash("x", 2, "easeType", "easeInOutExpo", "loopType", "pingPong", "delay", .1));
+	}
+}
