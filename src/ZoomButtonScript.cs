@@ -145,7 +145,7 @@ public class ZoomButtonScript : MonoBehaviour
 							CrossHairImage.GetComponent<SpriteRenderer> ().sprite = CrossHairGreen;
 						}
 						EnemyDistanceText.text = "Distance:" + (int)distance;
-
+						EnemyHealth.text = "Enemy Health:" + hit.collider.gameObject.GetComponent<EnemyHealthScript> ().Health + "%";
 						if (hit.collider.gameObject.GetComponent<EnemyHealthScript> ().Health <= 10) {
 							EnemyHealthBar.GetComponent<RectTransform> ().localScale = new Vector3 (0, 1, 1);
 							EnemyHealthBackdround.SetActive (false);
@@ -170,15 +170,13 @@ public class ZoomButtonScript : MonoBehaviour
 			}
 
 		}
-		// Hiding here runs before the zoom check below, so during game over without help the zoom
-		// check turns the fire and switch buttons back on.
 		if (Constants.isGameOver||Constants.ishelpon) {
 			JoyStick.SetActive(false);
 			FireButton.SetActive (false);
 			SwitchWeapon.SetActive (false);
 
 		}
-		if (!Constants.ishelpon && Constants.isGameZoom) {
+		if (!Constants.ishelpon && !Constants.isGameOver && Constants.isGameZoom) {
 			FireButton.SetActive (true);
 			SwitchWeapon.SetActive (true);
 		}
@@ -230,9 +228,10 @@ public class ZoomButtonScript : MonoBehaviour
 									Player.GetComponent<submarinemovement> ().enabled = true;
 									EnemyDistanceText.gameObject.SetActive (false);
 									EnemyHealthBackdround.SetActive (false);
-									// Leaving zoom resets the machine-gun flag so the next zoom
+									// Leaving zoom resets the machine-gun flags so the next zoom
 									// starts in missile aim.
 									Constants.isMachineGunSelected = false;
+									Constants.isCameraSwitch = false;
 									Debug.Log ("Coming here in else");
 									JoyStick.SetActive (true);
 									ZoomImage.SetActive (false);
@@ -254,8 +253,6 @@ public class ZoomButtonScript : MonoBehaviour
 							}
 						}
 						if (hit.collider.tag == "SwitchWeapon") {
-							// isCameraSwitch is not cleared when leaving zoom, so after zooming
-							// out in gun mode the next tap here returns to missile view.
 							Constants.isCameraSwitch = !Constants.isCameraSwitch;
 							if (Constants.isCameraSwitch) {
 								// Gun mode swaps the front camera for the machine-gun camera and

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Drives the player's submarine; off while zoomed.
+/// </summary>
+public class submarinemovement : MonoBehaviour
+{
+}
