@@ -237,6 +237,7 @@ public class ZoomButtonScript : MonoBehaviour
 									ZoomImage.SetActive (false);
 									BackViewCamra.enabled = true;
 									FrontViewCamra.enabled = false;
+									MachineGunCamera.enabled = false;
 									fov = 60;
 									FrontViewCamra.fieldOfView = 60;
 									FireButton.SetActive (false);

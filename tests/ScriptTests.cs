@@ -130,6 +130,7 @@ public class ScriptTests
 		Assert.Equal("gun", hud.SwitchWeapon.GetComponent<SpriteRenderer>().sprite.name);
 		scene.Act("switch");
 		scene.Act("zoom");
+		Assert.False(hud.MachineGunCamera.enabled);
 		scene.Act("zoom");
 		scene.Act("switch");
 		AssertGunView(hud);
